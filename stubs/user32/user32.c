@@ -97,8 +97,9 @@ intptr_t MonitorFromWindow(intptr_t hwnd, uint32_t flags)
     }
     for (int m = 0; m < n; m++) {
         long dx = gap(x, monitors[m].left, monitors[m].right), dy = gap(y, monitors[m].top, monitors[m].bottom);
-        if (bestDistance < 0 || dx * dx + dy * dy < bestDistance) {
-            bestDistance = dx * dx + dy * dy;
+        long distance = dx * dx + dy * dy;
+        if (bestDistance < 0 || distance < bestDistance) {
+            bestDistance = distance;
             best = m + 1;
         }
     }
