@@ -96,7 +96,7 @@ namespace GalsaDex
             // Reset first so a failed or empty enumeration returns IntPtr.Zero instead of a stale
             // handle from an earlier call.
             hPrimaryMonitor = IntPtr.Zero;
-            bool success = EnumDisplayMonitors(IntPtr.Zero, IntPtr.Zero, EnumForPrimaryMonitor, 0);
+            EnumDisplayMonitors(IntPtr.Zero, IntPtr.Zero, EnumForPrimaryMonitor, 0);
             return hPrimaryMonitor;
         }
 
@@ -124,7 +124,7 @@ namespace GalsaDex
         {
             // Reset so a single-monitor setup returns IntPtr.Zero; callers must check for it.
             hSecondaryMonitor = IntPtr.Zero;
-            bool success = EnumDisplayMonitors(IntPtr.Zero, IntPtr.Zero, EnumForSecondaryMonitor, 0);
+            EnumDisplayMonitors(IntPtr.Zero, IntPtr.Zero, EnumForSecondaryMonitor, 0);
             return hSecondaryMonitor;
         }
 
