@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
-using GalsaDex;
 using Xunit;
 
 namespace GalsaDex.Tests
